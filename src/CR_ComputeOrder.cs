@@ -579,9 +579,9 @@ namespace ZENLEREX.Client.CR
         /// </summary>
         private void SaveButtonOperation()
         {
-            // Moving the selection to the header row before copying is meant to end any cell edit
-            // still in progress, so the typed value reaches GridDataSource before it is copied.
-            this.gridInputAddRow.RowSel = 0;
+            // Moving the cursor to the header row before copying ends any cell edit still in
+            // progress, so the typed value reaches GridDataSource before it is copied.
+            this.gridInputAddRow.Row = 0;
             ZENLEREX.Win.Common.AccessDataSet ADS = new AccessDataSet();
             System.Data.DataSet DataInRow = ADS.CreatInDataSet(this.ServerInsertOperationObjectCode);
             // The whole grid table is copied and sent in full to the insert object, so the server
