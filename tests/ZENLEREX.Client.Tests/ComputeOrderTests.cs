@@ -1,0 +1,152 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using ZENLEREX.Client.CR;
+using ZENLEREX.Win.Common;
+using ZENLEREX.Win.UserControl;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZENLEREX.Client.Tests
+{
+    /// <summary>Opens 计算排列提示设定 as the program does, against a data folder of its own, and works it.</summary>
+    public abstract class FormTest
+    {
+        protected string DataPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+        protected CR_ComputeOrder Form;
+        protected GridInput Grid;
+        /// <summary>The texts of the message boxes shown, in order.</summary>
+        protected List<string> Messages = new List<string>();
+
+        protected FormTest()
+        {
+            Directory.CreateDirectory(DataPath);
+            StaticVariable.sZENLEREXWebService = new ZENLEREXWebService(DataPath);
+        }
+
+        /// <summary>Stores the list with the schema the program ships.</summary>
+        protected void Store(params string[] names)
+        {
+            DataTable table = new DataTable();
+            table.ReadXml(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "CR_ComputeOrder.xml"));
+            for (int i = 0; i < names.Length; i++)
+            {
+                table.Rows.Add(i + 1, names[i]);
+            }
+            table.WriteXml(Path.Combine(DataPath, "CR_ComputeOrder.xml"), XmlWriteMode.WriteSchema);
+        }
+
+        /// <summary>The stored list, read back as the form reads it.</summary>
+        protected string[] Stored()
+        {
+            string[] rows = null;
+            Open(() => rows = Shown());
+            return rows;
+        }
+
+        /// <summary>The grid's data rows as "OrderID ComputeName".</summary>
+        protected string[] Shown()
+        {
+            return ((DataGridView)Grid).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => (r.Cells["OrderID"].Value + " " + r.Cells["ComputeName"].Value).Trim()).ToArray();
+        }
+
+        /// <summary>
+        /// Runs the form's message loop, does the steps once it is shown, then closes it. Each dialog
+        /// that opens is handed to answer, then closed; message texts go to Messages.
+        /// </summary>
+        protected void Open(Action steps, Action<Form> answer = null)
+        {
+            Form = new CR_ComputeOrder();
+            Grid = (GridInput)Form.Controls.Find("gridInputAddRow", true)[0];
+            Form.Shown += delegate
+            {
+                steps();
+                Form.Close();
+            };
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form dialog in new ArrayList(Application.OpenForms))
+                {
+                    if (dialog == Form || !dialog.Visible)
+                    {
+                        continue;
+                    }
+                    FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null)
+                    {
+                        Messages.Add(dialog.Text + ": " + text.GetValue(dialog));
+                    }
+                    if (answer != null)
+                    {
+                        answer(dialog);
+                    }
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+            Application.Run(Form);
+            timer.Dispose();
+        }
+
+        /// <summary>Clicks the toolbar button with this text, as the user does.</summary>
+        protected void Click(string text)
+        {
+            ToolBarButton button = Form.toolBarBase.Buttons.Cast<ToolBarButton>().First(b => b.Text == text);
+            typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Form.toolBarBase, new object[] { new ToolBarButtonClickEventArgs(button) });
+        }
+
+        /// <summary>Starts a new row at the bottom, as the user does, and types the name into it.</summary>
+        protected void AddRow(string name, bool leaveInEdit = false)
+        {
+            DataGridView grid = Grid;
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["ComputeName"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = name;
+            if (!leaveInEdit)
+            {
+                grid.CurrentCell = grid.Rows[0].Cells["ComputeName"];
+            }
+        }
+    }
+
+    public class LoadTests : FormTest
+    {
+        [Fact]
+        public void OpeningShowsTheStoredListUnderTheStyleColumns()
+        {
+            Store("工资", "奖金");
+            string[] captions = null;
+            string[] rows = null;
+            Open(() =>
+            {
+                captions = ((DataGridView)Grid).Columns.Cast<DataGridViewColumn>().Select(c => c.Name + " " + c.HeaderText).ToArray();
+                rows = Shown();
+            });
+            Assert.Equal(new[] { "OrderID 序号", "ComputeName 计算项目" }, captions);
+            Assert.Equal(new[] { "1 工资", "2 奖金" }, rows);
+            Assert.Empty(Messages);
+        }
+
+        [Fact]
+        public void ARefusedQueryShowsTheServersMessageAndNoData()
+        {
+            string[] rows = null;
+            Open(() => rows = Shown());
+            Assert.Empty(rows);
+            Assert.Null(Grid.GridDataSource);
+            Assert.Single(Messages);
+            Assert.Contains("CR_ComputeOrder.xml", Messages[0]);
+            Assert.StartsWith(StaticVariable.MessageBoxTitle + ": ", Messages[0]);
+        }
+    }
+}
