@@ -106,9 +106,38 @@ namespace C1.Win.C1FlexGrid
             set { base.Rows[row - Rows.Fixed].Cells[colName].Value = value; }
         }
 
+        private bool _AddingRow;
+
+        /// <summary>
+        /// The user has moved onto the new-row template. A bound grid adds the row to its DataTable
+        /// itself (Mono's AddNew loses the row or the column here), then puts the cursor on it.
+        /// </summary>
         protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
         {
-            base.OnUserAddedRow(e);
+            // Mono raises UserAddedRow again while the row is being added.
+            if (_AddingRow)
+            {
+                return;
+            }
+            _AddingRow = true;
+            try
+            {
+                int col = CurrentCell.ColumnIndex;
+                DataTable table = DataSource as DataTable;
+                if (table == null)
+                {
+                    base.OnUserAddedRow(e);
+                }
+                else
+                {
+                    table.Rows.Add(table.NewRow());
+                    CurrentCell = base.Rows[NewRowIndex - 1].Cells[col];
+                }
+            }
+            finally
+            {
+                _AddingRow = false;
+            }
             if (AfterAddRow != null)
             {
                 AfterAddRow(this, new RowColEventArgs(Row, CurrentCell.ColumnIndex + Cols.Fixed));

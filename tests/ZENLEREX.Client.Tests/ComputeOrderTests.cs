@@ -114,7 +114,7 @@ namespace ZENLEREX.Client.Tests
             grid.EditingControl.Text = name;
             if (!leaveInEdit)
             {
-                grid.CurrentCell = grid.Rows[0].Cells["ComputeName"];
+                grid.EndEdit();
             }
         }
     }
@@ -147,6 +147,70 @@ namespace ZENLEREX.Client.Tests
             Assert.Single(Messages);
             Assert.Contains("CR_ComputeOrder.xml", Messages[0]);
             Assert.StartsWith(StaticVariable.MessageBoxTitle + ": ", Messages[0]);
+        }
+    }
+
+    public class EditTests : FormTest
+    {
+        [Fact]
+        public void RowsAddedToAnEmptyListAreNumberedFromOne()
+        {
+            Store();
+            string[] rows = null;
+            Open(() =>
+            {
+                AddRow("A");
+                AddRow("B");
+                AddRow("C");
+                rows = Shown();
+            });
+            Assert.Equal(new[] { "1 A", "2 B", "3 C" }, rows);
+        }
+
+        [Fact]
+        public void SaveStoresTheWholeListWithTheValueStillInEdit()
+        {
+            Store("A", "B");
+            Open(() =>
+            {
+                AddRow("C", leaveInEdit: true);
+                Click("保存");
+            });
+            Assert.Equal(new[] { StaticVariable.MessageBoxTitle + ": 保存完毕！" }, Messages);
+            Assert.Equal(new[] { "1 A", "2 B", "3 C" }, Stored());
+        }
+
+        [Fact]
+        public void ARefusedSaveShowsTheServersMessageAndStoresNothing()
+        {
+            Store("A");
+            Open(() =>
+            {
+                AddRow("B");
+                Form.ServerInsertOperationObjectCode = "CR_ComputeOrder_Replace";
+                Click("保存");
+            });
+            Assert.Contains("CR_ComputeOrder_Replace", Messages.Single());
+            Assert.Equal(new[] { "1 A" }, Stored());
+        }
+
+        [Fact]
+        public void ClearThenSaveEmptiesTheStoredListAndNumbersAgainFromOne()
+        {
+            Store("A", "B");
+            string[] cleared = null;
+            string[] added = null;
+            Open(() =>
+            {
+                Click("全清");
+                cleared = Shown();
+                Click("保存");
+                AddRow("C");
+                added = Shown();
+            });
+            Assert.Empty(cleared);
+            Assert.Equal(new[] { "1 C" }, added);
+            Assert.Empty(Stored());
         }
     }
 }
