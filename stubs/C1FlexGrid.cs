@@ -274,24 +274,27 @@ namespace C1.Win.C1FlexGrid
 
         private void PrintPage(object sender, PrintPageEventArgs e)
         {
-            float y = e.MarginBounds.Top;
-            float height = _Grid.Font.GetHeight(e.Graphics) + 4;
-            DrawLine(e, ref y, height, -1);
-            while (_NextRow < _Grid.DataRowCount && y + height <= e.MarginBounds.Bottom)
+            // Drawn in points (MarginBounds is in hundredths of an inch): Mono places printed text
+            // in points whatever the page unit says.
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+            float left = e.MarginBounds.Left * 0.72f;
+            float y = e.MarginBounds.Top * 0.72f;
+            float height = _Grid.Font.GetHeight(e.Graphics) + 3;
+            DrawLine(e.Graphics, left, ref y, height, -1);
+            while (_NextRow < _Grid.DataRowCount && y + height <= e.MarginBounds.Bottom * 0.72f)
             {
-                DrawLine(e, ref y, height, _NextRow++);
+                DrawLine(e.Graphics, left, ref y, height, _NextRow++);
             }
             e.HasMorePages = _NextRow < _Grid.DataRowCount;
         }
 
         /// <summary>Draws one line: the captions (row -1) or a data row's values.</summary>
-        private void DrawLine(PrintPageEventArgs e, ref float y, float height, int row)
+        private void DrawLine(Graphics g, float x, ref float y, float height, int row)
         {
-            float x = e.MarginBounds.Left;
             foreach (DataGridViewColumn col in _Grid.Columns)
             {
                 object text = row < 0 ? col.HeaderText : ((DataGridView)_Grid).Rows[row].Cells[col.Index].Value;
-                e.Graphics.DrawString(Convert.ToString(text), _Grid.Font, Brushes.Black, new RectangleF(x, y, col.Width, height));
+                g.DrawString(Convert.ToString(text), _Grid.Font, Brushes.Black, x, y);
                 x += col.Width;
             }
             y += height;

@@ -76,7 +76,7 @@ namespace ZENLEREX.Client.Tests
             {
                 foreach (Form dialog in new ArrayList(Application.OpenForms))
                 {
-                    if (dialog == Form || !dialog.Visible)
+                    if (dialog is CR_ComputeOrder || !dialog.Visible)
                     {
                         continue;
                     }
@@ -211,6 +211,73 @@ namespace ZENLEREX.Client.Tests
             Assert.Empty(cleared);
             Assert.Equal(new[] { "1 C" }, added);
             Assert.Empty(Stored());
+        }
+    }
+
+    public class PrintTests : FormTest
+    {
+        private string[] Items = Enumerable.Range(1, 70).Select(i => i + " Item" + i).ToArray();
+
+        public PrintTests()
+        {
+            Store(Items.Select(i => i.Split(' ')[1]).ToArray());
+        }
+
+        private static Control Find(Control parent, string text)
+        {
+            return parent.Controls.Cast<Control>().Select(c => c.Text.Replace("&", "") == text ? c : Find(c, text)).FirstOrDefault(c => c != null);
+        }
+
+        [Fact]
+        public void PrintSetupChoosesThePageSettingsThatPreviewUses()
+        {
+            bool landscape = false;
+            Open(() =>
+            {
+                Click("设置");
+                Click("预览");
+            }, dialog =>
+            {
+                if (dialog is PrintPreviewDialog)
+                {
+                    landscape = ((PrintPreviewDialog)dialog).Document.DefaultPageSettings.Landscape;
+                    return;
+                }
+                ((RadioButton)Find(dialog, "Landscape")).Checked = true;
+                ((Button)Find(dialog, "OK")).PerformClick();
+            });
+            Assert.True(landscape);
+        }
+
+        [Fact]
+        public void PreviewRendersThePagesOfTheRows()
+        {
+            int pages = 0;
+            Open(() => Click("预览"), dialog =>
+            {
+                PrintPreviewControl control = ((PrintPreviewDialog)dialog).PrintPreviewControl;
+                pages = ((Array)typeof(PrintPreviewControl).GetField("page_infos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control)).Length;
+            });
+            Assert.Equal(2, pages);
+        }
+
+        [Fact]
+        public void PrintSendsEveryRowToThePrinterOnAsManyPagesAsTheyNeed()
+        {
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            Open(() => Click("打印"));
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            string pdf = null;
+            for (int i = 0; i < 600 && pdf == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                pdf = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start && File.ReadAllText(f).TrimEnd().EndsWith("%%EOF")) : null;
+            }
+            System.Diagnostics.Process text = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+            string[] pages = text.StandardOutput.ReadToEnd().Split('\f').Where(p => p.Trim().Length > 0).ToArray();
+            string[] lines = pages.SelectMany(p => p.Split('\n')).Select(l => System.Text.RegularExpressions.Regex.Replace(l, @"\s+", " ").Trim()).Where(l => l.Length > 0).ToArray();
+            Assert.Equal(2, pages.Length);
+            Assert.Equal(Items, lines.Where(l => l != "序号 计算项目"));
         }
     }
 }
