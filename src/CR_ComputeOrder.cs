@@ -486,9 +486,9 @@ namespace ZENLEREX.Client.CR
             switch (e.Button.Tag.ToString())
             {
                 case "SysHelpButton"://系统帮助按钮
-                    // Sending F1 brings up help through the same handling as the keyboard
-                    // shortcut.
-                    System.Windows.Forms.SendKeys.Send("{F1}");
+                    // Help comes through the same handling as the F1 key. Sending the key with
+                    // SendKeys reaches nothing under Mono, so that handling is called directly.
+                    this.HelpOperation();
                     break;
                 case "ExitButton"://退出按钮
                     // Moving the cursor to the header row before closing ends any edit still in

@@ -280,4 +280,31 @@ namespace ZENLEREX.Client.Tests
             Assert.Equal(Items, lines.Where(l => l != "序号 计算项目"));
         }
     }
+
+    public class HelpAndExitTests : FormTest
+    {
+        [Fact]
+        public void HelpShowsTheFormsHelp()
+        {
+            Store();
+            Open(() => Click("帮助"));
+            string help = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help", "CR_ComputeOrder.txt"));
+            Assert.Equal(new[] { StaticVariable.MessageBoxTitle + ": " + help }, Messages);
+        }
+
+        [Fact]
+        public void ExitClosesTheFormWithoutSaving()
+        {
+            Store("A");
+            bool closed = false;
+            Open(() =>
+            {
+                AddRow("B", leaveInEdit: true);
+                Click("退出");
+                closed = Form.IsDisposed;
+            });
+            Assert.True(closed);
+            Assert.Equal(new[] { "1 A" }, Stored());
+        }
+    }
 }
