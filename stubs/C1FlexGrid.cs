@@ -186,6 +186,7 @@ namespace C1.Win.C1FlexGrid
             set
             {
                 DataGridViewRowCollection rows = ((DataGridView)_Grid).Rows;
+                // Else Mono moves the cursor onto the new-row template as rows go, as if the user did.
                 _Grid.CurrentCell = null;
                 while (_Grid.DataRowCount > value - Fixed)
                 {
